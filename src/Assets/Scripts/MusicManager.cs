@@ -26,7 +26,7 @@ public class MusicManager : MonoBehaviour
 	}
 
 	public void Play() {
-
+		GetComponent<AudioSource>().Play();
 	}
 	// Update is called once per frame
 	void Update ()
