@@ -5,13 +5,13 @@ public class CubeSpawn : MonoBehaviour
 	private bool gameOver;
 	private float gameTime;
 	private float timeUntilNextCube;
-	private StillHaveCubes cubecount;
+	private StillHaveCubes plane;
 	public float difficulty=0.015f;
 
 	void Start ()
 	{
 		gameOver = false;
-		cubecount = (StillHaveCubes) FindObjectOfType(typeof(StillHaveCubes));
+		plane = (StillHaveCubes) FindObjectOfType(typeof(StillHaveCubes));
 		gameTime = 0.0f;
 		SpawnACube();
 		timeUntilNextCube = 5.0f;
@@ -21,13 +21,13 @@ public class CubeSpawn : MonoBehaviour
 
 	void Update ()
 	{
-		if(cubecount.cubeCount== 0 && Time.timeSinceLevelLoad > 1.0f)
+		if(plane.cubeCount== 0 && Time.timeSinceLevelLoad > 1.0f)
 			gameOver = true;
 
 		if(gameOver) return;
 
 		gameTime += Time.deltaTime;
-		float M = 1.0f - Vector3.Dot(cubecount.transform.up.normalized, Vector3.up);
+		float M = 1.0f - Vector3.Dot(plane.transform.up.normalized, Vector3.up);
 
 		timeUntilNextCube -= Time.deltaTime;
 		if(timeUntilNextCube < 0.0f) {

@@ -5,13 +5,13 @@ public class CubeSpawnTwo : MonoBehaviour
 	private bool gameOver;
 	private float gameTime;
 	private float timeUntilNextCube;
-	private StillHaveCubes cubecount;
+	private StillHaveCubes plane;
 	public float difficulty=0.015f;
 
 	void Start ()
 	{
 		gameOver = false;
-		cubecount = (StillHaveCubes) FindObjectOfType(typeof(StillHaveCubes));
+		plane = (StillHaveCubes) FindObjectOfType(typeof(StillHaveCubes));
 		gameTime = 0.0f;
 		SpawnACube();
 		timeUntilNextCube = 5.0f;

@@ -14,7 +14,7 @@ public class Player : MonoBehaviour
 	private Rigidbody rbPlane;
 	private Transform cylinder;
 	private ParticleSystem splash;
-	private CubeSpawn gameOver;
+	private CubeSpawn global;
 	private float jumpTime;
 
 	// Use this for initialization
@@ -23,13 +23,13 @@ public class Player : MonoBehaviour
 		rbPlane = transform.parent.gameObject.GetComponent<Rigidbody>();
 		cylinder = transform.GetChild (0);
 		splash = transform.GetChild (1).GetComponent<ParticleSystem>();
-		gameOver = (CubeSpawn) FindObjectOfType(typeof(CubeSpawn));
+		global = (CubeSpawn) FindObjectOfType(typeof(CubeSpawn));
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
-		if(gameOver.IsGameOver()) return;
+		if(global.IsGameOver()) return;
 
 		Vector3 position = transform.localPosition;
 
