@@ -27,13 +27,13 @@ public class CubeSpawn : MonoBehaviour
 		if(gameOver) return;
 
 		gameTime += Time.deltaTime;
-		float M = 1.0f - Vector3.Dot(plane.transform.up.normalized, Vector3.up);
+		float tilt = 1.0f - Vector3.Dot(plane.transform.up.normalized, Vector3.up);
 
 		timeUntilNextCube -= Time.deltaTime;
 		if(timeUntilNextCube < 0.0f) {
-			if(Random.value > Mathf.Sqrt(M))
+			if(Random.value > Mathf.Sqrt(tilt))
 				SpawnACube ();
-			timeUntilNextCube = 50.0f*Random.Range(0.25f,1.75f)*Mathf.Max(Mathf.Sqrt(M),0.15f)/Mathf.Log(gameTime);
+			timeUntilNextCube = 50.0f*Random.Range(0.25f,1.75f)*Mathf.Max(Mathf.Sqrt(tilt),0.15f)/Mathf.Log(gameTime);
 			Debug.Log (timeUntilNextCube);
 			if(timeUntilNextCube > 5.00f) {
 				timeUntilNextCube = 4.5f+Random.value;
