@@ -62,8 +62,7 @@ public class Player : MonoBehaviour
 		position.y -= 0.6f;
 		if(jumpTime > 0.0f) {
 			jumpTime -= Time.deltaTime/jumpDuration;
-			float v = 1 - (2.0f * jumpTime - 1) * (2.0f * jumpTime - 1);
-			position.y = v;
+			position.y = 1 - (2.0f * jumpTime - 1) * (2.0f * jumpTime - 1);
 			if(jumpTime < 0.0f) {
 				rbPlane.AddForceAtPosition(200.0f*jumpForce*weight*-transform.up,transform.position);
 				splash.Play ();
